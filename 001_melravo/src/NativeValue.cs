@@ -8,6 +8,6 @@ internal struct NativeValue
     public static unsafe void AssignFrom(NativeValue* target, NativeValue* source)
     {
         // Copies source into target natively; the layout must match the native type.
-        Module1.CopyNativeValue(target, source);
+        Module1.CopyNativeValue((std.NativeValue*)target, (std.NativeValue*)source);
     }
 }

@@ -79,7 +79,7 @@ namespace melravo.Win32
         public static unsafe IntPtr WINAPISendMessageA(IntPtr hWnd, UInt32 nMsg, IntPtr wParam, IntPtr lParam)
         {
             IntPtr pr = new IntPtr(Module1.SendMessageA((HWND__*)hWnd.ToPointer(), nMsg, 
-                wParam.ToPointer(), lParam.ToPointer()));
+                (uint)wParam.ToPointer(), (int)lParam.ToPointer()));
             return pr;
         }
 
@@ -91,7 +91,7 @@ namespace melravo.Win32
         public static unsafe IntPtr WINAPISendMessageW(IntPtr hWnd, UInt32 nMsg, IntPtr wParam, IntPtr lParam)
         {
             IntPtr pr = new IntPtr(Module1.SendMessageW((HWND__*)hWnd.ToPointer(), nMsg, 
-                wParam.ToPointer(), lParam.ToPointer()));
+                (uint)wParam.ToPointer(), (int)lParam.ToPointer()));
             return pr;
         }
 
