@@ -41,7 +41,7 @@ internal partial class Module1
 	internal static void _app_exit_callback() { }
 	internal static void _exit_callback() { }
 	internal static void RunDefaultDomainUninitialize() { }
-	internal unsafe static void InitializeModule(LanguageSupport* languageSupport) { Entered = true; }
+	internal unsafe static void InitializeModule(LanguageSupport* languageSupport) { }
 	internal static void InitializeDefaultAppDomainState() { }
 	internal static void StoreAppDomainObject(object value) { AppDomainLockObject = value; }
 	internal static object GetLockObject() { return AppDomainLockObject; }

@@ -917,8 +917,8 @@ internal partial class Module1
 	internal unsafe static void ClearCString(cString* this_p)
 	{
 		*(sbyte**)this_p = null;
-		*(uint*)((byte*)this_p + 4) = 0u;
 		*(uint*)((byte*)this_p + 8) = 0u;
+		*(uint*)((byte*)this_p + 12) = 0u;
 	}
 
 	internal unsafe static cString* ConstructCString(cString* this_p)
@@ -941,8 +941,8 @@ internal partial class Module1
 			if (*(sbyte**)this_p != null)
 			{
 				strcpy(*(sbyte**)this_p, szCharArray);
-				*(uint*)((byte*)this_p + 4) = num;
-				*(uint*)((byte*)this_p + 8) = num - 1;
+				*(uint*)((byte*)this_p + 8) = num;
+				*(uint*)((byte*)this_p + 12) = num - 1;
 			}
 			else
 			{
@@ -965,8 +965,8 @@ internal partial class Module1
 				*(sbyte**)this_p = CopyCStringData(cstrTemplate);
 				if (*(sbyte**)this_p != null)
 				{
-					*(uint*)((byte*)this_p + 4) = CStringLength(cstrTemplate);
-					*(uint*)((byte*)this_p + 8) = CStringCapacity(cstrTemplate);
+					*(uint*)((byte*)this_p + 8) = CStringLength(cstrTemplate);
+					*(uint*)((byte*)this_p + 12) = CStringCapacity(cstrTemplate);
 				}
 				else
 				{
@@ -986,8 +986,8 @@ internal partial class Module1
 	{
 		ClearCString(this_p);
 		*(sbyte**)this_p = CopyCStringData(copyThis);
-		*(uint*)((byte*)this_p + 4) = CStringLength(copyThis);
-		*(uint*)((byte*)this_p + 8) = CStringCapacity(copyThis);
+		*(uint*)((byte*)this_p + 8) = CStringLength(copyThis);
+		*(uint*)((byte*)this_p + 12) = CStringCapacity(copyThis);
 		return this_p;
 	}
 
@@ -1055,8 +1055,8 @@ internal partial class Module1
 			}
 			ClearCString(this_p);
 			*(sbyte**)this_p = CopyCStringData(str);
-			*(uint*)((byte*)this_p + 8) = CStringCapacity(str);
-			*(uint*)((byte*)this_p + 4) = CStringLength(str);
+			*(uint*)((byte*)this_p + 12) = CStringCapacity(str);
+			*(uint*)((byte*)this_p + 8) = CStringLength(str);
 			result = this_p;
 		}
 		return result;
@@ -1108,13 +1108,13 @@ internal partial class Module1
 
 	internal unsafe static uint CStringLength(cString* this_p)
 	{
-		uint result = *(uint*)((byte*)this_p + 4);
+		uint result = *(uint*)((byte*)this_p + 8);
 		return result;
 	}
 
 	internal unsafe static uint CStringCapacity(cString* this_p)
 	{
-		uint result = *(uint*)((byte*)this_p + 8);
+		uint result = *(uint*)((byte*)this_p + 12);
 		return result;
 	}
 
@@ -1194,7 +1194,7 @@ internal partial class Module1
 		{
 			return -1;
 		}
-		if (start > (uint)(*(int*)((byte*)this_p + 8) - 1))
+		if (start > (uint)(*(int*)((byte*)this_p + 12) - 1))
 		{
 			return -1;
 		}
@@ -1203,7 +1203,7 @@ internal partial class Module1
 		{
 			sbyte* ptr2 = FindSubstring(*(sbyte**)this_p + start, ptr);
 			FreeMemory(ptr);
-			int num = (int)(ptr2 - *(sbyte**)this_p);
+			int num = (ptr2 != null) ? ((int)(ptr2 - *(sbyte**)this_p)) : (-1);
 			int result = ((num >= 0) ? num : (-1));
 			return result;
 		}
@@ -1223,7 +1223,7 @@ internal partial class Module1
 			return -1;
 		}
 		sbyte* ptr = FindLastChar(*(sbyte**)this_p, *search);
-		int num = (int)(ptr - *(sbyte**)this_p);
+		int num = (ptr != null) ? ((int)(ptr - *(sbyte**)this_p)) : (-1);
 		int result = ((num >= 0) ? num : (-1));
 		return result;
 	}
@@ -1241,7 +1241,7 @@ internal partial class Module1
 			return -1;
 		}
 		sbyte* ptr = FindChar(*(sbyte**)this_p, *search);
-		int num = (int)(ptr - *(sbyte**)this_p);
+		int num = (ptr != null) ? ((int)(ptr - *(sbyte**)this_p)) : (-1);
 		int result = ((num >= 0) ? num : (-1));
 		return result;
 	}
@@ -1855,7 +1855,7 @@ internal partial class Module1
 		SetPop3Byte(this_p, Pop3Obj_ByteIndices.x08, 1);
 		SetPop3Byte(this_p, Pop3Obj_ByteIndices.x0A, 1);
 		SetPop3Byte(this_p, Pop3Obj_ByteIndices.x0B, 1);
-		SetPop3Short(this_p, 32);
+		SetPop3WorshipTime(this_p, 32);
 		SetPop3Byte(this_p, Pop3Obj_ByteIndices.x25, 1);
 	}
 

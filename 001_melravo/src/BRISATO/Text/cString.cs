@@ -6,10 +6,10 @@ using Microsoft.VisualC;
 namespace BRISATO.Text
 {
     /// <summary>
-    /// The 12-byte size and sequential layout must match the native class, because instances are
-    /// handled by pointer.
+    /// The 16-byte size and sequential layout must match the native class, because instances are
+    /// handled by pointer: the chars at +0, the length with terminator at +8, the char count at +12.
     /// </summary>
-    [StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass, MiscellaneousBits(64), DebugInfoInPDB]
+    [StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass, MiscellaneousBits(64), DebugInfoInPDB]
     public struct cString
     {
         [SpecialName]
@@ -17,7 +17,7 @@ namespace BRISATO.Text
         {
             // Copies s2 into s through native code; both pointers must point at valid native
             // strings.
-            Module1.CopyCString(s, s2);
+            Module1.AssignCString(s, s2);
         }
 
         [SpecialName]

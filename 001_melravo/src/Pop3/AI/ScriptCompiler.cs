@@ -17,9 +17,6 @@ namespace Pop3.AI
             }
         }
 
-        // Pointer to last compilation log
-        static unsafe BRISATO.Text.cString* szLogText;
-
         /// <summary>
         /// Returns last compilation log, if there is any, else an empty string
         /// </summary>
@@ -27,17 +24,18 @@ namespace Pop3.AI
         public static unsafe cString GetLastLog()
         {
             // Builds a new managed string from the static log pointer each call.
-            cString pString = new cString(szLogText);
+            cString pString = new cString(Module1.szLogString);
             return pString;
         }
 
         /// <summary>
-        /// This frees the native log string but does not null it, so a second Dispose would pass
-        /// the freed pointer again.
+        /// Frees the native log string and clears the pointer, so a second Dispose does nothing.
         /// </summary>
         unsafe void dtn() {
-            if (Module1.szLogString != null)
+            if (Module1.szLogString != null) {
                 Module1.DeleteCString(Module1.szLogString, 1U);
+                Module1.szLogString = null;
+            }
         }
 
         /// <summary>

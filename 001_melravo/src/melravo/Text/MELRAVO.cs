@@ -18,6 +18,7 @@ namespace melravo.Text
 
 		public unsafe cString(cString cstrTemplate)
 		{
+			this.pBuf = cString.NewNativeString();
 			Module1.AssignCString(this.pBuf, cstrTemplate.pBuf);
 		}
 
@@ -140,12 +141,12 @@ namespace melravo.Text
 		}
 
 		/// <summary>
-		/// Reads through CStringGetChar, while the subscript operator returns a pointer into the
+		/// Reads through GetCStringChar, while the subscript operator returns a pointer into the
 		/// buffer that can also be written through.
 		/// </summary>
 		public unsafe sbyte Char(uint nIndex)
 		{
-			return Module1.CStringGetChar(this.pBuf, nIndex);
+			return Module1.GetCStringChar(this.pBuf, nIndex);
 		}
 
 		public static cString Join(cString dest, cString src)
@@ -156,7 +157,7 @@ namespace melravo.Text
 		[return: MarshalAs(UnmanagedType.U1)]
 		internal static unsafe bool Compare(cString strA, cString strB)
 		{
-			return Module1.CompareCStrings(strA.pBuf, strB.pBuf);
+			return Module1.CStringContentEquals(strA.pBuf, strB.pBuf);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -264,32 +265,32 @@ namespace melravo.Text
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool IsAlpha(sbyte c)
 		{
-			// Despite its name, this calls the alphanumeric test, so digits also return true.
+			// Letters only: the test it calls, despite its name, returns false for digits.
 			return Module1.IsAlphaNumericChar(c);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool IsAlNum()
 		{
-			return Module1.CStringIsAlphaNumeric(this.pBuf);
+			return Module1.IsAlphaNumericString(this.pBuf);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static unsafe bool IsAlNum(cString str)
 		{
-			return Module1.IsAlphaNumeric(str.pBuf);
+			return Module1.IsAlphaNumericString(str.pBuf);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool IsAlNum(sbyte c)
 		{
-			return Module1.IsAlphaNumeric(c);
+			return Module1.IsLetterOrDigitChar(c);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool IsNumber()
 		{
-			return Module1.CStringIsNumber(this.pBuf);
+			return Module1.IsNumberString(this.pBuf);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -656,7 +657,7 @@ namespace Pop3.Maps
 			{
 				throw new Exception("Value too large! Must be less than 2001.");
 			}
-			Module1.SetPop3Idx(this.pObj, (Populous.Maps.Pop3Object_T_IDX_INDICES)index, value);
+			Module1.SetPop3TriggerIndex(this.pObj, (Populous.Maps.Pop3Object_T_IDX_INDICES)index, value);
 		}
 
 		public unsafe ushort IDX(byte index)
@@ -671,8 +672,7 @@ namespace Pop3.Maps
 			{
 				throw new IndexOutOfRangeException("Index must be less than 10!");
 			}
-			Module1.GetPop3Idx(this.pObj, (Populous.Maps.Pop3Object_T_IDX_INDICES)index);
-			return 0;
+			return Module1.GetPop3TriggerIndex(this.pObj, (Populous.Maps.Pop3Object_T_IDX_INDICES)index);
 		}
 
 		public unsafe int VacantIDX
@@ -758,7 +758,7 @@ namespace Pop3.Maps
 		{
 			get
 			{
-				bool flag = !Module1.IsPop3TypeB(this.pObj) && Module1.IsPop3TypeC(this.pObj);
+				bool flag = !Module1.IsPop3TypeB(this.pObj) || Module1.IsPop3TypeC(this.pObj);
 				if (flag)
 				{
 					throw new NotSupportedException("Cannot get Object discovery model if it is not a discovery-spell or building type");
@@ -767,7 +767,7 @@ namespace Pop3.Maps
 			}
 			set
 			{
-				bool flag = !Module1.IsPop3TypeB(this.pObj) && Module1.IsPop3TypeC(this.pObj);
+				bool flag = !Module1.IsPop3TypeB(this.pObj) || Module1.IsPop3TypeC(this.pObj);
 				if (flag)
 				{
 					throw new NotSupportedException("Cannot set Object discovery model if it is not a discovery-spell or building type");
@@ -878,7 +878,7 @@ namespace Pop3.Maps
 
 		public unsafe void ChangeToNormalObject()
 		{
-			Module1.ResetPop3ToNormal(this.pObj);
+			Module1.ResetPop3Text(this.pObj);
 		}
 
 		public unsafe void ChangeToDiscovery(Pop3Obj_DiscoveryTypes type)
