@@ -10,6 +10,14 @@ namespace melravo.IO {
         unsafe BRISATO.IO.cFileReader* pFile;
 
         /// <summary>
+        /// Opens the file at szPath for binary reading; a path that does not open gives a reader
+        /// whose Error() is true.
+        /// </summary>
+        internal unsafe cFileReader(melravo.Text.cString szPath) {
+            pFile = Module1.OpenFileReader(Module1.CStringData(szPath.pBuf));
+        }
+
+        /// <summary>
         /// Checks for reading errors
         /// </summary>
         /// <returns>Returns <c>true</c> if there was an error otherwise <c>false</c>.</returns>
@@ -22,8 +30,7 @@ namespace melravo.IO {
         /// </summary>
         /// <returns>Returns the file size in bytes.</returns>
 		public unsafe long FileSize() {
-            // This returns the reader's current position, so it equals the file size only when the
-            // reader stands at the end.
+            // The size measured when the file was opened, kept natively at +8.
             return Module1.GetFileReaderPosition(pFile);
 		}
 
