@@ -1,5 +1,4 @@
 using melravo;
-using BRISATO.Misc.Lang;
 using BRISATO.IO;
 using System;
 using System.Runtime.InteropServices;
@@ -33,8 +32,8 @@ namespace Pop3.Maps
 			// Start markers sit in two-byte pairs from offset 99: x first, then y. Index 3 reads
 			// offsets 105 and 106. Index is not range-checked, so any byte up to 255 reaches
 			// offset 609 past the header start.
-			marker.x = *((byte*) (((int) pHdr) + (99 + (index * 2))));
-			marker.y = *((byte*) ((((int) pHdr) + (99 + (index * 2))) + 1));
+			marker.x = *((byte*) (((long) pHdr) + (99 + (index * 2))));
+			marker.y = *((byte*) ((((long) pHdr) + (99 + (index * 2))) + 1));
 			return marker;
 		}
 
@@ -45,8 +44,8 @@ namespace Pop3.Maps
 		/// </summary>
 		public unsafe void Marker_Set(byte index, byte x, byte y)
 		{
-			*((byte*) (((int) pHdr) + (99 + (index * 2)))) = x;
-			*((byte*) ((((int) pHdr) + (99 + (index * 2))) + 1)) = y;
+			*((byte*) (((long) pHdr) + (99 + (index * 2)))) = x;
+			*((byte*) ((((long) pHdr) + (99 + (index * 2))) + 1)) = y;
 		}
 
 		public unsafe melravo.Text.cString LevelName
@@ -67,12 +66,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 32))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 32))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 32)) = value;
+				*((bool*) (((long) pHdr) + 32)) = value;
 			}
 		}
 
@@ -80,12 +79,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 33))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 33))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 33)) = value;
+				*((bool*) (((long) pHdr) + 33)) = value;
 			}
 		}
 
@@ -93,12 +92,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 34))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 34))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 34)) = value;
+				*((bool*) (((long) pHdr) + 34)) = value;
 			}
 		}
 
@@ -106,12 +105,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 35))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 35))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 35)) = value;
+				*((bool*) (((long) pHdr) + 35)) = value;
 			}
 		}
 
@@ -119,12 +118,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 36))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 36))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 36)) = value;
+				*((bool*) (((long) pHdr) + 36)) = value;
 			}
 		}
 
@@ -132,12 +131,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 37))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 37))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 37)) = value;
+				*((bool*) (((long) pHdr) + 37)) = value;
 			}
 		}
 
@@ -145,12 +144,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 38))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 38))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 38)) = value;
+				*((bool*) (((long) pHdr) + 38)) = value;
 			}
 		}
 
@@ -158,12 +157,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 39))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 39))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 39)) = value;
+				*((bool*) (((long) pHdr) + 39)) = value;
 			}
 		}
 
@@ -171,12 +170,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 40))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 40))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 40)) = value;
+				*((bool*) (((long) pHdr) + 40)) = value;
 			}
 		}
 
@@ -184,12 +183,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 41))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 41))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 41)) = value;
+				*((bool*) (((long) pHdr) + 41)) = value;
 			}
 		}
 
@@ -197,12 +196,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 42))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 42))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 42)) = value;
+				*((bool*) (((long) pHdr) + 42)) = value;
 			}
 		}
 
@@ -210,12 +209,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 43))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 43))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 43)) = value;
+				*((bool*) (((long) pHdr) + 43)) = value;
 			}
 		}
 
@@ -223,12 +222,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 44))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 44))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 44)) = value;
+				*((bool*) (((long) pHdr) + 44)) = value;
 			}
 		}
 
@@ -236,12 +235,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 45))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 45))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 45)) = value;
+				*((bool*) (((long) pHdr) + 45)) = value;
 			}
 		}
 
@@ -249,12 +248,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 46))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 46))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 46)) = value;
+				*((bool*) (((long) pHdr) + 46)) = value;
 			}
 		}
 
@@ -262,12 +261,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 47))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 47))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 47)) = value;
+				*((bool*) (((long) pHdr) + 47)) = value;
 			}
 		}
 
@@ -275,12 +274,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 48))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 48))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 48)) = value;
+				*((bool*) (((long) pHdr) + 48)) = value;
 			}
 		}
 
@@ -288,12 +287,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 49))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 49))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 49)) = value;
+				*((bool*) (((long) pHdr) + 49)) = value;
 			}
 		}
 
@@ -301,12 +300,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 50))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 50))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 50)) = value;
+				*((bool*) (((long) pHdr) + 50)) = value;
 			}
 		}
 
@@ -314,12 +313,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 51))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 51))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 51)) = value;
+				*((bool*) (((long) pHdr) + 51)) = value;
 			}
 		}
 
@@ -331,12 +330,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 60))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 60))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 60)) = value;
+				*((bool*) (((long) pHdr) + 60)) = value;
 			}
 		}
 
@@ -344,12 +343,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 61))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 61))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 61)) = value;
+				*((bool*) (((long) pHdr) + 61)) = value;
 			}
 		}
 
@@ -357,12 +356,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 62))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 62))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 62)) = value;
+				*((bool*) (((long) pHdr) + 62)) = value;
 			}
 		}
 
@@ -370,12 +369,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 63))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 63))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 63)) = value;
+				*((bool*) (((long) pHdr) + 63)) = value;
 			}
 		}
 
@@ -383,12 +382,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 64))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 64))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 64)) = value;
+				*((bool*) (((long) pHdr) + 64)) = value;
 			}
 		}
 
@@ -396,12 +395,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 65))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 65))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 65)) = value;
+				*((bool*) (((long) pHdr) + 65)) = value;
 			}
 		}
 
@@ -409,12 +408,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 66))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 66))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 66)) = value;
+				*((bool*) (((long) pHdr) + 66)) = value;
 			}
 		}
 
@@ -422,12 +421,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 67))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 67))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 67)) = value;
+				*((bool*) (((long) pHdr) + 67)) = value;
 			}
 		}
 
@@ -435,12 +434,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 68))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 68))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 68)) = value;
+				*((bool*) (((long) pHdr) + 68)) = value;
 			}
 		}
 
@@ -448,12 +447,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 69))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 69))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 69)) = value;
+				*((bool*) (((long) pHdr) + 69)) = value;
 			}
 		}
 
@@ -461,12 +460,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 70))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 70))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 70)) = value;
+				*((bool*) (((long) pHdr) + 70)) = value;
 			}
 		}
 
@@ -474,12 +473,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 71))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 71))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 71)) = value;
+				*((bool*) (((long) pHdr) + 71)) = value;
 			}
 		}
 
@@ -487,12 +486,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 72))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 72))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 72)) = value;
+				*((bool*) (((long) pHdr) + 72)) = value;
 			}
 		}
 
@@ -500,12 +499,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 73))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 73))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 73)) = value;
+				*((bool*) (((long) pHdr) + 73)) = value;
 			}
 		}
 
@@ -513,12 +512,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 74))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 74))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 74)) = value;
+				*((bool*) (((long) pHdr) + 74)) = value;
 			}
 		}
 
@@ -526,12 +525,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 75))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 75))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 75)) = value;
+				*((bool*) (((long) pHdr) + 75)) = value;
 			}
 		}
 
@@ -539,12 +538,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 76))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 76))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 76)) = value;
+				*((bool*) (((long) pHdr) + 76)) = value;
 			}
 		}
 
@@ -552,12 +551,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 77))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 77))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 77)) = value;
+				*((bool*) (((long) pHdr) + 77)) = value;
 			}
 		}
 
@@ -565,12 +564,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 78))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 78))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 78)) = value;
+				*((bool*) (((long) pHdr) + 78)) = value;
 			}
 		}
 
@@ -578,12 +577,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 79))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 79))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 79)) = value;
+				*((bool*) (((long) pHdr) + 79)) = value;
 			}
 		}
 
@@ -594,12 +593,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 52))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 52))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 52)) = value;
+				*((bool*) (((long) pHdr) + 52)) = value;
 			}
 		}
 
@@ -607,12 +606,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 53))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 53))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 53)) = value;
+				*((bool*) (((long) pHdr) + 53)) = value;
 			}
 		}
 
@@ -620,12 +619,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 54))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 54))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 54)) = value;
+				*((bool*) (((long) pHdr) + 54)) = value;
 			}
 		}
 
@@ -633,12 +632,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 55))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 55))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 55)) = value;
+				*((bool*) (((long) pHdr) + 55)) = value;
 			}
 		}
 
@@ -646,12 +645,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 56))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 56))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 56)) = value;
+				*((bool*) (((long) pHdr) + 56)) = value;
 			}
 		}
 
@@ -659,12 +658,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 57))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 57))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 57)) = value;
+				*((bool*) (((long) pHdr) + 57)) = value;
 			}
 		}
 
@@ -672,12 +671,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 58))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 58))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 58)) = value;
+				*((bool*) (((long) pHdr) + 58)) = value;
 			}
 		}
 
@@ -685,12 +684,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 59))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 59))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 59)) = value;
+				*((bool*) (((long) pHdr) + 59)) = value;
 			}
 		}
 
@@ -701,7 +700,7 @@ namespace Pop3.Maps
 		public unsafe byte Players
 		{
 			get {
-				byte result = (*((byte*) (((int) pHdr) + 80)));
+				byte result = (*((byte*) (((long) pHdr) + 80)));
 				return result;
 			}
 			set {
@@ -713,7 +712,7 @@ namespace Pop3.Maps
 				{
 					value = 4;
 				}
-				*((byte*) (((int) pHdr) + 80)) = value;
+				*((byte*) (((long) pHdr) + 80)) = value;
 			}
 		}
 
@@ -724,33 +723,33 @@ namespace Pop3.Maps
 		public unsafe byte AI_Red
 		{
 			get {
-				byte result = (*((byte*) (((int) pHdr) + 81)));
+				byte result = (*((byte*) (((long) pHdr) + 81)));
 				return result;
 			}
 			set {
-				*((byte*) (((int) pHdr) + 81)) = value;
+				*((byte*) (((long) pHdr) + 81)) = value;
 			}
 		}
 
 		public unsafe byte AI_Yellow
 		{
 			get {
-				byte result = (*((byte*) (((int) pHdr) + 82)));
+				byte result = (*((byte*) (((long) pHdr) + 82)));
 				return result;
 			}
 			set {
-				*((byte*) (((int) pHdr) + 82)) = value;
+				*((byte*) (((long) pHdr) + 82)) = value;
 			}
 		}
 
 		public unsafe byte AI_Green
 		{
 			get {
-				byte result = (*((byte*) (((int) pHdr) + 83)));
+				byte result = (*((byte*) (((long) pHdr) + 83)));
 				return result;
 			}
 			set {
-				*((byte*) (((int) pHdr) + 83)) = value;
+				*((byte*) (((long) pHdr) + 83)) = value;
 			}
 		}
 
@@ -762,12 +761,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 84))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 84))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 84)) = value;
+				*((bool*) (((long) pHdr) + 84)) = value;
 			}
 		}
 
@@ -775,12 +774,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 85))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 85))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 85)) = value;
+				*((bool*) (((long) pHdr) + 85)) = value;
 			}
 		}
 
@@ -788,12 +787,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 86))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 86))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 86)) = value;
+				*((bool*) (((long) pHdr) + 86)) = value;
 			}
 		}
 
@@ -801,12 +800,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 87))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 87))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 87)) = value;
+				*((bool*) (((long) pHdr) + 87)) = value;
 			}
 		}
 
@@ -814,12 +813,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 88))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 88))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 88)) = value;
+				*((bool*) (((long) pHdr) + 88)) = value;
 			}
 		}
 
@@ -827,12 +826,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 89))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 89))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 89)) = value;
+				*((bool*) (((long) pHdr) + 89)) = value;
 			}
 		}
 
@@ -843,7 +842,7 @@ namespace Pop3.Maps
 		public unsafe byte Landscape
 		{
 			get {
-				byte result = (*((byte*) (((int) pHdr) + 90)));
+				byte result = (*((byte*) (((long) pHdr) + 90)));
 				return result;
 			}
 			set {
@@ -851,7 +850,7 @@ namespace Pop3.Maps
 				{
 					value = 36;
 				}
-				*((byte*) (((int) pHdr) + 90)) = value;
+				*((byte*) (((long) pHdr) + 90)) = value;
 			}
 		}
 
@@ -862,11 +861,11 @@ namespace Pop3.Maps
 		public unsafe ObjBank ObjectStyle
 		{
 			get {
-				ObjBank result = (ObjBank) (*((int*) (((int) pHdr) + 92)));
+				ObjBank result = (ObjBank) (*((int*) (((long) pHdr) + 92)));
 				return result;
 			}
 			set {
-				*((int*) (((int) pHdr) + 92)) = ((int) value);
+				*((int*) (((long) pHdr) + 92)) = ((int) value);
 			}
 		}
 
@@ -877,12 +876,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 96))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 96))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 96)) = value;
+				*((bool*) (((long) pHdr) + 96)) = value;
 			}
 		}
 
@@ -890,12 +889,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 97))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 97))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 97)) = value;
+				*((bool*) (((long) pHdr) + 97)) = value;
 			}
 		}
 
@@ -903,12 +902,12 @@ namespace Pop3.Maps
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool result = ((*((byte*) (((int) pHdr) + 98))) != 0);
+				bool result = ((*((byte*) (((long) pHdr) + 98))) != 0);
 				return result;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set {
-				*((bool*) (((int) pHdr) + 98)) = value;
+				*((bool*) (((long) pHdr) + 98)) = value;
 			}
 		}
 	}
@@ -921,10 +920,14 @@ namespace Pop3.Maps
 		/// </summary>
 		private cHeaderData pHeader;
 
+		public unsafe cMapManager()
+		{
+			pHeader = new cHeaderData((Populous.HDR.cHeaderData*)((byte*)pMap + 159223));
+		}
+
 		/// <summary>
-		/// Frees the native map manager held in pMap through Module1.DeleteMapManager. pMap is not
-		/// cleared here, so this must run at most once per instance; Dispose(true) is the only
-		/// caller shown.
+		/// Frees the native map manager held in pMap through Module1.DeleteMapManager and clears
+		/// pMap, so base.Dispose(true) after it finds nothing left to free.
 		/// </summary>
 		private unsafe void ReleaseMap()
 		{
@@ -937,6 +940,7 @@ namespace Pop3.Maps
 				{
 					Module1.DeleteMapManager(map, 0x1);
 				}
+				pMap = null;
 			}
 		}
 
@@ -1003,6 +1007,14 @@ namespace melravo.IO
 	{
 
 		private unsafe BRISATO.IO.cFileWriter* pFile;
+
+		/// <summary>
+		/// Opens (creates or truncates) the file at szPath for binary writing.
+		/// </summary>
+		internal unsafe cFileWriter(melravo.Text.cString szPath)
+		{
+			pFile = Module1.OpenFileWriter(Module1.CStringData(szPath.pBuf));
+		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool Error()

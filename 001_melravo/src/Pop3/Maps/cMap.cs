@@ -19,8 +19,21 @@ namespace Pop3.Maps
         /// </summary>
         internal static int nMax_Objects = 2000;
 
-        internal unsafe cMapManager* pMap;
+        internal unsafe Populous.Maps.cMapManager* pMap;
         internal cPop3Object[] Pop3ObjectsArray;
+
+        /// <summary>
+        /// Allocates a blank native map and wraps each of its 2000 object records.
+        /// </summary>
+        public unsafe cMap()
+        {
+            pMap = (Populous.Maps.cMapManager*)Module1.@new((uint)sizeof(Populous.Maps.cMapManager));
+            Module1.memset(pMap, 0, (uint)sizeof(Populous.Maps.cMapManager));
+            Module1.NewMap(pMap);
+            Pop3ObjectsArray = new cPop3Object[nMax_Objects];
+            for (int i = 0; i < nMax_Objects; i++)
+                Pop3ObjectsArray[i] = new cPop3Object((Populous.Maps.cPop3Object*)((byte*)pMap + 49223 + i * 55), pMap);
+        }
 
 
         #region Events and Event Stuff
@@ -299,9 +312,8 @@ namespace Pop3.Maps
                     case (int)Pop3Tribe.Green:
                     case (int)Pop3Tribe.Neutral:
                     case (int)Pop3Tribe.WildMen:
-                        // Any one tribe flag being true admits objects of every listed tribe. The
-                        // flags are not compared against the object's own tribe.
-                        if (bShowBlue || bShowRed || bShowYellow || bShowGreen || bShowNeutral || bShowWild)
+                        // Each tribe flag admits the objects of its own tribe.
+                        if ((Objects[i].Tribe == (byte)Pop3Tribe.Blue && bShowBlue) || (Objects[i].Tribe == (byte)Pop3Tribe.Red && bShowRed) || (Objects[i].Tribe == (byte)Pop3Tribe.Yellow && bShowYellow) || (Objects[i].Tribe == (byte)Pop3Tribe.Green && bShowGreen) || (Objects[i].Tribe == (byte)Pop3Tribe.Neutral && bShowNeutral) || (Objects[i].Tribe == (byte)Pop3Tribe.WildMen && bShowWild))
                         {
                             // A type-F object is skipped unless bShamans is set, and a type-G
                             // object is skipped unless bWildmen is set.
@@ -347,17 +359,18 @@ namespace Pop3.Maps
         ///<returns></returns>
         public unsafe cPop3Object[] Object_Query(bool bShowBlue, bool bShowRed, bool bShowYellow, bool bShowGreen)
         {
-            // Neutral is excluded and wild is included. As the checks above show, any true flag
-            // still returns all tribes.
+            // Neutral is excluded and wild is included.
             return Object_Query(bShowBlue, bShowRed, bShowYellow, bShowGreen, false, true, true, true);
         }
         #endregion
 
         private unsafe void ReleaseMap()
         {
-            // The null check lets this run again without freeing the native manager twice.
+            // Clearing pMap after the delete lets this run again without freeing the native
+            // manager twice.
             if (pMap != null)
                 Module1.DeleteMapManager(pMap, 1u);
+            pMap = null;
         }
 
         /// <summary>
