@@ -29,9 +29,7 @@ namespace melravo.Numbers
 
         public static int Rand(int Min, int Max)
         {
-            // The result lies in Min to Min+Max-1, not Min to Max. For Min 5, Max 10 it gives 5 to
-            // 14. Max of 0 divides by zero.
-            int re = Module1.NextRandom() % Max + Min;
+            int re = Module1.NextRandom() % (Max - Min + 1) + Min;
             return re;
         }
 

@@ -1,0 +1,68 @@
+/*
+ * Stand-in for the Windows API (user32, kernel32, comdlg32, shlwapi) that melravo calls.
+ * Windows does not run here: melravo.dll.config maps those DLL names to this library.
+ * Only the functions melravo's code calls are here. What this OS can do is done for real
+ * (SetCurrentDirectoryA changes the process's directory); window messages are printed to
+ * stderr; MessageBoxA prints its caption and text and answers with its default button, as no
+ * one is there to press one; the file dialogs answer cancelled.
+ */
+#include <stdint.h>
+#include <stdio.h>
+#include <unistd.h>
+
+int SendMessageA(void *hwnd, uint32_t msg, uint32_t wparam, int32_t lparam)
+{
+	fprintf(stderr, "SendMessageA(hwnd=%p, msg=0x%x, wParam=0x%x, lParam=0x%x)\n", hwnd, msg, wparam, lparam);
+	return 0;
+}
+
+int SendMessageW(void *hwnd, uint32_t msg, uint32_t wparam, int32_t lparam)
+{
+	fprintf(stderr, "SendMessageW(hwnd=%p, msg=0x%x, wParam=0x%x, lParam=0x%x)\n", hwnd, msg, wparam, lparam);
+	return 0;
+}
+
+int PostMessageA(void *hwnd, uint32_t msg, uint32_t wparam, int32_t lparam)
+{
+	fprintf(stderr, "PostMessageA(hwnd=%p, msg=0x%x, wParam=0x%x, lParam=0x%x)\n", hwnd, msg, wparam, lparam);
+	return 1;
+}
+
+void PostQuitMessage(int code)
+{
+	fprintf(stderr, "PostQuitMessage(%d)\n", code);
+}
+
+/* The buttons that each MB_* button flag shows, as ID* values, in order; 0 ends a list. */
+static const int buttons[7][4] = {
+	{1}, {1, 2}, {3, 4, 5}, {6, 7, 2}, {6, 7}, {4, 2}, {2, 10, 11},
+};
+
+int MessageBoxA(void *hwnd, const char *text, const char *caption, uint32_t type)
+{
+	uint32_t set = type & 0xF, def = (type >> 8) & 0xF;
+	int id;
+	if (set > 6)
+		set = 0;
+	id = (def < 4 && buttons[set][def] != 0) ? buttons[set][def] : buttons[set][0];
+	fprintf(stderr, "MessageBoxA(hwnd=%p, caption=\"%s\", text=\"%s\", type=0x%x) -> %d\n",
+		hwnd, caption ? caption : "", text ? text : "", type, id);
+	return id;
+}
+
+int SetCurrentDirectoryA(const char *path)
+{
+	return path != NULL && chdir(path) == 0;
+}
+
+int GetSaveFileNameA(void *ofn)
+{
+	fprintf(stderr, "GetSaveFileNameA(%p) -> cancelled\n", ofn);
+	return 0;
+}
+
+int GetOpenFileNameA(void *ofn)
+{
+	fprintf(stderr, "GetOpenFileNameA(%p) -> cancelled\n", ofn);
+	return 0;
+}
