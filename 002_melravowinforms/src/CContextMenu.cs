@@ -8,7 +8,7 @@ namespace melravo.winforms
 		public CContextMenu()
 		{
 			// The look is set once here; assigning another Renderer later replaces it.
-			base.Renderer = new ToolStripProfessionalRenderer(new Office2003ColourTable());
+			base.Renderer = new ToolStripProfessionalRenderer(new LunaColourTable());
 
 		}
 	}
