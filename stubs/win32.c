@@ -1,6 +1,7 @@
 /*
- * Stand-in for the Windows API (user32, kernel32, comdlg32, shlwapi) that melravo calls.
- * Windows does not run here: melravo.dll.config maps those DLL names to this library.
+ * Stand-in for the Windows API (user32, kernel32, comdlg32, shlwapi) that melravo calls, and for
+ * the C runtime's rand and srand. Windows does not run here: melravo.dll.config maps those DLL
+ * names, and msvcrt's rand and srand, to this library.
  * Only the functions melravo's code calls are here. What this OS can do is done for real
  * (SetCurrentDirectoryA changes the process's directory); window messages are printed to
  * stderr; MessageBoxA prints its caption and text and answers with its default button, as no
@@ -65,4 +66,19 @@ int GetOpenFileNameA(void *ofn)
 {
 	fprintf(stderr, "GetOpenFileNameA(%p) -> cancelled\n", ofn);
 	return 0;
+}
+
+/* The C runtime's rand and srand, with a state of their own and values 0 to 32767: the sample
+ * generator of the C standard. Named apart so that they shadow nothing in libc. */
+static unsigned long random_next = 1;
+
+int msvcrt_rand(void)
+{
+	random_next = random_next * 1103515245 + 12345;
+	return (unsigned int)(random_next / 65536) % 32768;
+}
+
+void msvcrt_srand(unsigned int seed)
+{
+	random_next = seed;
 }

@@ -16,6 +16,7 @@ public class Win32Tests
         int[] first = Enumerable.Range(0, 5).Select(_ => CRAND.Rand()).ToArray();
         CRAND.Seed(42);
         Assert.Equal(first, Enumerable.Range(0, 5).Select(_ => CRAND.Rand()).ToArray());
+        Assert.All(Enumerable.Range(0, 1000).Select(_ => CRAND.Rand()), v => Assert.InRange(v, 0, CRAND.Max));
         int[] values = Enumerable.Range(0, 1000).Select(_ => CRAND.Rand(5, 10)).ToArray();
         Assert.All(values, v => Assert.InRange(v, 5, 10));
         Assert.Contains(5, values);
