@@ -5,10 +5,12 @@
  * Only the functions melravo's code calls are here. What this OS can do is done for real
  * (SetCurrentDirectoryA changes the process's directory); window messages are printed to
  * stderr; MessageBoxA prints its caption and text and answers with its default button, as no
- * one is there to press one; the file dialogs answer cancelled.
+ * one is there to press one; the file dialogs take the file name a person would pick from the
+ * MELRAVO_FILE_DIALOG environment variable, and answer cancelled where it is unset or empty.
  */
 #include <stdint.h>
 #include <stdio.h>
+#include <stdlib.h>
 #include <unistd.h>
 
 int SendMessageA(void *hwnd, uint32_t msg, uint32_t wparam, int32_t lparam)
@@ -56,16 +58,37 @@ int SetCurrentDirectoryA(const char *path)
 	return path != NULL && chdir(path) == 0;
 }
 
-int GetSaveFileNameA(void *ofn)
+/* tagOFNA (stubs/WindowsTypes.cs) up to the file name's buffer and its size. */
+struct open_file_name {
+	uint32_t lStructSize;
+	void *hwndOwner, *hInstance;
+	const char *lpstrFilter;
+	char *lpstrCustomFilter;
+	uint32_t nMaxCustFilter, nFilterIndex;
+	char *lpstrFile;
+	uint32_t nMaxFile;
+};
+
+static int file_dialog(const char *name, struct open_file_name *ofn)
 {
-	fprintf(stderr, "GetSaveFileNameA(%p) -> cancelled\n", ofn);
-	return 0;
+	const char *answer = getenv("MELRAVO_FILE_DIALOG");
+	if (answer == NULL || answer[0] == 0) {
+		fprintf(stderr, "%s(%p) -> cancelled\n", name, (void *)ofn);
+		return 0;
+	}
+	snprintf(ofn->lpstrFile, ofn->nMaxFile, "%s", answer);
+	fprintf(stderr, "%s(%p) -> \"%s\"\n", name, (void *)ofn, ofn->lpstrFile);
+	return 1;
 }
 
-int GetOpenFileNameA(void *ofn)
+int GetSaveFileNameA(struct open_file_name *ofn)
 {
-	fprintf(stderr, "GetOpenFileNameA(%p) -> cancelled\n", ofn);
-	return 0;
+	return file_dialog("GetSaveFileNameA", ofn);
+}
+
+int GetOpenFileNameA(struct open_file_name *ofn)
+{
+	return file_dialog("GetOpenFileNameA", ofn);
 }
 
 /* The C runtime's rand and srand, with a state of their own and values 0 to 32767: the sample

@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Linq;
 using Pop3.Maps;
 using Xunit;
 
@@ -61,12 +63,121 @@ public class MapTests
 
             map.Object_FixTriggers(2, 0);
             Assert.Equal((ushort)0, map.Objects[3].IDX(0));
+        }
+    }
 
-            int deleted = 0;
-            map.OnObjectDeleted += idx => deleted++;
+    [Fact]
+    public void SelectedObjectIsDeletedAndTriggersFollow()
+    {
+        using (cMapManager map = new cMapManager())
+        {
+            map.NewMap();
+            var deleted = new System.Collections.Generic.List<int>();
+            map.OnObjectDeleted += idx => deleted.Add(idx);
             Assert.Equal(-1, map.Object_CurrentSelected());
             Assert.False(map.Object_DeleteSelected());
-            Assert.Equal(0, deleted);
+            map.Object_Add(1, 1, 0);
+            map.Object_Add(1, 1, 1);
+            map.Object_Add(1, 1, 2);
+            cPop3Object trigger = map.Objects[map.Object_Add(6, 6, 0)];
+            trigger.ChangeToTrigger();
+            trigger.IDX(0, 1);
+            trigger.IDX(1, 3);
+
+            map.Object_Select(0);
+            Assert.Equal(0, map.Object_CurrentSelected());
+            Assert.True(map.Object_DeleteSelected());
+            Assert.Equal(new[] { 1 }, deleted);
+            Assert.Equal(3u, map.Object_Count());
+            Assert.Equal(new byte[] { 1, 2 }, new[] { map.Objects[0].Tribe, map.Objects[1].Tribe });
+            Assert.True(map.Objects[3].IsFree());
+            Assert.Equal(new ushort[] { 2, 0 }, new[] { map.Objects[2].IDX(0), map.Objects[2].IDX(1) });
+        }
+    }
+
+    [Fact]
+    public void MapIsSavedAndLoadedThroughTheFileDialog()
+    {
+        string path = Path.Combine(Path.GetTempPath(), "melravo-" + Guid.NewGuid() + ".map");
+        try
+        {
+            using (cMapManager map = new cMapManager())
+            using (cMapManager loaded = new cMapManager())
+            {
+                map.NewMap();
+                loaded.NewMap();
+                map.LandTile(10, 20, 512);
+                map.Object_Add(1, 1, 2);
+                cPop3Object trigger = map.Objects[map.Object_Add(6, 6, 0)];
+                trigger.ChangeToTrigger();
+                trigger.IDX(0, 1);
+                map.Header.Players = 3;
+                map.Header.Marker_Set(0, 30, 60);
+                int saved = 0, read = 0;
+                map.OnSaveComplete += () => saved++;
+                loaded.OnLoadComplete += () => read++;
+
+                Environment.SetEnvironmentVariable("MELRAVO_FILE_DIALOG", path);
+                Assert.True(map.SaveMap(false));
+                Assert.Equal(path, map.MapPath.UnicodeString);
+                Assert.True(loaded.LoadMap());
+                Assert.Equal(new[] { 1, 1 }, new[] { saved, read });
+                Assert.Equal(path, loaded.MapPath.UnicodeString);
+                Assert.Equal((ushort)512, loaded.LandTile(10, 20));
+                Assert.Equal(2u, loaded.Object_Count());
+                Assert.Equal((byte)2, loaded.Objects[0].Tribe);
+                Assert.Equal((ushort)1, loaded.Objects[1].IDX(0));
+                Assert.Equal((byte)3, loaded.Header.Players);
+                Assert.Equal(new byte[] { 30, 60 }, new[] { loaded.Header.Marker_Get(0).x, loaded.Header.Marker_Get(0).y });
+
+                // With a path kept, SaveMap(false) writes there without asking.
+                Environment.SetEnvironmentVariable("MELRAVO_FILE_DIALOG", null);
+                File.Delete(path);
+                Assert.True(loaded.SaveMap(false));
+                Assert.Equal(159831L, new FileInfo(path).Length);
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("MELRAVO_FILE_DIALOG", null);
+            File.Delete(path);
+        }
+    }
+
+    [Fact]
+    public void CancelledDialogsAndBadFilesLeaveTheMapAsItWas()
+    {
+        string path = Path.Combine(Path.GetTempPath(), "melravo-" + Guid.NewGuid() + ".map");
+        File.WriteAllBytes(path, Enumerable.Repeat((byte)0xFF, 159830).ToArray());
+        try
+        {
+            using (cMapManager map = new cMapManager())
+            {
+                map.NewMap();
+                map.LandTile(1, 1, 9);
+                int cancelled = 0, failed = 0, completed = 0;
+                map.OnSaveCancelled += () => cancelled++;
+                map.OnLoadFail += () => failed++;
+                map.OnSaveComplete += () => completed++;
+                map.OnLoadComplete += () => completed++;
+
+                Environment.SetEnvironmentVariable("MELRAVO_FILE_DIALOG", null);
+                Assert.False(map.SaveMap(true));
+                Assert.False(map.LoadMap());
+                Environment.SetEnvironmentVariable("MELRAVO_FILE_DIALOG", path + ".missing");
+                Assert.False(map.LoadMap());
+                Environment.SetEnvironmentVariable("MELRAVO_FILE_DIALOG", path);
+                Assert.False(map.LoadMap());
+                Assert.Equal(new[] { 1, 3, 0 }, new[] { cancelled, failed, completed });
+                Assert.Equal((ushort)9, map.LandTile(1, 1));
+                Assert.Equal((ushort)0, map.LandTile(0, 0));
+                Assert.Equal("", map.MapPath.UnicodeString);
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("MELRAVO_FILE_DIALOG", null);
+            File.Delete(path);
         }
     }
 

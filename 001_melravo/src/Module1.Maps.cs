@@ -114,6 +114,33 @@ internal partial class Module1
 	}
 
 	/// <summary>
+	/// Reads the land, objects and header that SaveMapToPath writes from filepath, in place, and
+	/// keeps the path for the next SaveMap. A file that does not open, or is shorter than a map,
+	/// leaves the map as it was.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool LoadMapFromPath(cMapManager* this_p, sbyte* filepath)
+	{
+		sbyte* mode = stackalloc sbyte[] { 114, 98, 0 };
+		_iobuf* file = fopen(filepath, mode);
+		if (file == null)
+		{
+			return false;
+		}
+		void* data = AllocateMemory(159831u);
+		bool result = fread(data, 1u, 159831u, file) == 159831u;
+		fclose(file);
+		if (result)
+		{
+			CopyMemory((byte*)this_p + 8, data, 159831u);
+			strncpy((sbyte*)this_p + 159989, filepath, 259u);
+			*((sbyte*)this_p + 160248) = 0;
+		}
+		FreeMemory(data);
+		return result;
+	}
+
+	/// <summary>
 	/// Asks for a map file's name; a heap path, or null when cancelled.
 	/// </summary>
 	internal unsafe static sbyte* BrowseForMapFile(int hwndOwner, [MarshalAs(UnmanagedType.U1)] bool save)

@@ -130,6 +130,42 @@ namespace Pop3.Maps
         }
 
         /// <summary>
+        /// Saves the map to MapPath, or to a file asked for with the save dialog where there is no
+        /// path yet or saveAs is set. Raises OnSaveComplete on success, else OnSaveCancelled.
+        /// </summary>
+        public unsafe bool SaveMap(bool saveAs)
+        {
+            if (Module1.SaveMap(pMap, saveAs, null))
+            {
+                raise_OnSaveComplete();
+                return true;
+            }
+            raise_OnSaveCancelled();
+            return false;
+        }
+
+        /// <summary>
+        /// Loads a map from a file asked for with the open dialog; MapPath then names it. Raises
+        /// OnLoadComplete on success, else OnLoadFail, leaving the map as it was.
+        /// </summary>
+        public unsafe bool LoadMap()
+        {
+            sbyte* path = Module1.BrowseForMapFile(0, false);
+            if (path != null)
+            {
+                bool loaded = Module1.LoadMapFromPath(pMap, path);
+                Module1.FreeMemory(path);
+                if (loaded)
+                {
+                    raise_OnLoadComplete();
+                    return true;
+                }
+            }
+            raise_OnLoadFail();
+            return false;
+        }
+
+        /// <summary>
         /// Gets the amount of objects in the object array.
         /// </summary>
         public int MaxObjects { get { return nMax_Objects; } }
@@ -220,6 +256,14 @@ namespace Pop3.Maps
         public unsafe int Object_CurrentSelected()
         {
             return pMap->SelectedObject;
+        }
+        /// <summary>
+        /// Selects the object that Object_DeleteSelected deletes.
+        /// </summary>
+        /// <param name="idx">The object's slot</param>
+        public unsafe void Object_Select(int idx)
+        {
+            pMap->SelectedObject = idx;
         }
         /// <summary>
         /// Gets the amount of objects loaded into the map.
