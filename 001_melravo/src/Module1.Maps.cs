@@ -105,12 +105,23 @@ internal partial class Module1
 		}
 		bool result = fwrite((byte*)this_p + 8, 1u, 159831u, file) == 159831u;
 		fclose(file);
-		if (result && filepath != (sbyte*)this_p + 159989)
+		if (result)
+		{
+			KeepMapPath(this_p, filepath);
+		}
+		return result;
+	}
+
+	/// <summary>
+	/// Keeps filepath (at most 259 chars) as the path the next SaveMap writes to.
+	/// </summary>
+	internal unsafe static void KeepMapPath(cMapManager* this_p, sbyte* filepath)
+	{
+		if (filepath != (sbyte*)this_p + 159989)
 		{
 			strncpy((sbyte*)this_p + 159989, filepath, 259u);
 			*((sbyte*)this_p + 160248) = 0;
 		}
-		return result;
 	}
 
 	/// <summary>
@@ -133,8 +144,7 @@ internal partial class Module1
 		if (result)
 		{
 			CopyMemory((byte*)this_p + 8, data, 159831u);
-			strncpy((sbyte*)this_p + 159989, filepath, 259u);
-			*((sbyte*)this_p + 160248) = 0;
+			KeepMapPath(this_p, filepath);
 		}
 		FreeMemory(data);
 		return result;
