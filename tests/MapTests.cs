@@ -35,6 +35,7 @@ public class MapTests
         {
             map.NewMap();
             Assert.Equal(2000, map.Objects.Length);
+            Assert.Equal(0, map.Object_GetLastFree());
             Assert.Equal(0, map.Object_Add(1, 1, 0));
             Assert.Equal(1, map.Object_Add(1, 1, 1));
             Assert.Equal(2, map.Object_Add(2, 2, 2));

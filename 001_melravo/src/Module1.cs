@@ -2161,7 +2161,7 @@ internal partial class Module1
 				return num + 1;
 			}
 		}
-		return -1;
+		return 0;
 	}
 
 	internal unsafe static int FindFirstEmptyMapSlot(cMapManager* this_p)
