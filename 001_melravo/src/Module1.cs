@@ -1975,7 +1975,7 @@ internal partial class Module1
 		{
 			fclose(*(_iobuf**)this_p);
 			*(_iobuf**)this_p = null;
-			*(long*)((byte*)this_p + 8) = 0L;
+			*(long*)((byte*)this_p + 8) = -1L;
 		}
 	}
 
