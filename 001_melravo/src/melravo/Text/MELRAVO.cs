@@ -79,25 +79,36 @@ namespace melravo.Text
 		}
 
 		/// <summary>
-		/// Mixing a cString with a managed string produces a managed string. The temporary cString
-		/// built from the managed text is not disposed here.
+		/// Mixing a cString with a managed string produces a managed string. The temporary cStrings
+		/// built from the managed text and joined are disposed here.
 		/// </summary>
 		public static string operator +(cString szAnsi, string szUnicode)
 		{
-			return (szAnsi + new cString(szUnicode)).UnicodeString;
+			using (cString temp = new cString(szUnicode))
+			using (cString joined = szAnsi + temp)
+			{
+				return joined.UnicodeString;
+			}
 		}
 
 		public static unsafe string operator +(string szUnicode, cString szAnsi)
 		{
 			// Converts the joined native text straight from its data pointer into a managed
 			// string.
-			return new string(Module1.CStringData((new cString(szUnicode) + szAnsi).pBuf));
+			using (cString temp = new cString(szUnicode))
+			using (cString joined = temp + szAnsi)
+			{
+				return new string(Module1.CStringData(joined.pBuf));
+			}
 		}
 
 		[SpecialName]
 		public cString op_Addition(string str)
 		{
-			return cString.Join(this, new cString(str));
+			using (cString temp = new cString(str))
+			{
+				return cString.Join(this, temp);
+			}
 		}
 
 		[SpecialName]
@@ -113,7 +124,10 @@ namespace melravo.Text
 		[SpecialName]
 		public unsafe cString op_Assign(string str)
 		{
-			Module1.AssignCString(this.pBuf, new cString(str).pBuf);
+			using (cString temp = new cString(str))
+			{
+				Module1.AssignCString(this.pBuf, temp.pBuf);
+			}
 			return this;
 		}
 
