@@ -34,6 +34,9 @@ namespace melravo.winforms
 			classFirstPassRegions = graphics.MeasureCharacterRanges(text, font, rectf, sf);
 			// Bounds are rounded to whole pixels, so 10.4 × 15.6 becomes 10 × 16.
 			Rectangle rect = Rectangle.Round( classFirstPassRegions[0].GetBounds( graphics));
+			foreach( Region region in classFirstPassRegions)
+				region.Dispose();
+			sf.Dispose();
 			return new Size( rect.Width, rect.Height );
 		}
 	}
