@@ -73,6 +73,9 @@ public class StringTests
         Assert.Equal(-1, text.IndexOf(new cString("xyz")));
         Assert.Equal(-1, text.IndexOf(new cString("a"), 1));
         Assert.Equal(-1, text.IndexOf(new cString("a"), 6));
+        cString cleared = new cString("abc");
+        cleared.Clear();
+        Assert.Equal(-1, cleared.IndexOf(new cString("a")));
         Assert.False(text.Contains(new cString("abcdefg")));
         Assert.False(text.StartsWith(new cString("abcdefg")));
         Assert.False(new cString("12a").IsNumber());
