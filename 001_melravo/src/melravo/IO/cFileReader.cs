@@ -30,7 +30,8 @@ namespace melravo.IO {
         /// </summary>
         /// <returns>Returns the file size in bytes.</returns>
 		public unsafe long FileSize() {
-            // The size measured when the file was opened, kept natively at +8.
+            // The size measured when the file was opened, kept natively at +8; -1 where the file
+            // did not open or has been closed.
             return Module1.GetFileReaderPosition(pFile);
 		}
 
