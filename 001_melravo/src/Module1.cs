@@ -1194,7 +1194,7 @@ internal partial class Module1
 		{
 			return -1;
 		}
-		if (start >= *(uint*)((byte*)this_p + 12))
+		if (start >= CStringCapacity(this_p))
 		{
 			return -1;
 		}

@@ -84,8 +84,7 @@ namespace melravo.Text
 		/// </summary>
 		public static string operator +(cString szAnsi, string szUnicode)
 		{
-			using (cString temp = new cString(szUnicode))
-			using (cString joined = szAnsi + temp)
+			using (cString joined = szAnsi.op_Addition(szUnicode))
 			{
 				return joined.UnicodeString;
 			}
